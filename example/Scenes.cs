@@ -304,7 +304,7 @@ public static class Scenes
         Sphere<Transform>(land, 1000f, "Land", false);
         var artilleryObject = Make("EnemyArtillery", null, shoreGunPosition + new Vector3(0, 20, 0), typeof(Ctrl_EnemyArtillery_NE));
         artilleryObject.transform.localRotation = Quaternion.Euler(0, 180, 0);
-        var artillery = Sphere<Ctrl_EnemyArtillery_NE>(artilleryObject, 30f, "Untagged");
+        var artillery = Sphere<Ctrl_EnemyArtillery_NE>(artilleryObject, 40f, "Untagged");
         artillery.isLive = true;
         artillery.isMissionPoint = true;
         artillery.HE = Prefabs.enemyHE;
@@ -318,9 +318,9 @@ public static class Scenes
         gunner.GetComponent<SoldierAnimator_NE>().init_Action = 1;
         Make("TargetPositionFlag_NE", null, shoreGunPosition, typeof(TargetPositionFlag_NE));
 
-        // The enemy ship keeps station ahead of the player, on the main gun's aim point.
-        var enemyObject = Make("EnemyShip", null, new Vector3(0, 0, 1200), typeof(Ctrl_EnemyShip_NE));
-        var enemy = Sphere<Ctrl_EnemyShip_NE>(enemyObject, 25f, "Ship");
+        // The enemy ship keeps station ahead of the player, where the main shells come down.
+        var enemyObject = Make("EnemyShip", null, new Vector3(0, 0, 1140), typeof(Ctrl_EnemyShip_NE));
+        var enemy = Sphere<Ctrl_EnemyShip_NE>(enemyObject, 60f, "Ship");
         enemy.isLive = true;
         enemy.isMissionPoint = true;
         enemy.isBattleShip = true;
