@@ -720,7 +720,7 @@ public class Ctrl_Aircraft_NE : MonoBehaviour
             }
             else
             {
-                mainFlightPoint = enemyCommander.FindMyTargetTransform_Player(enemyCommander.myAirTargetID_Player[id_Aircraft]).position;
+                mainFlightPoint = enemyCommander.FindMyTargetTransform_Player(id_Aircraft).position;
             }
             GeneralFlight(mainFlightPoint);
             FireToTarget();
@@ -752,6 +752,7 @@ public class Ctrl_Aircraft_NE : MonoBehaviour
         if (hp_Aircraft <= 0)
         {
             isLive = false;
+            if (isEnemy) enemyCommander.isLive_Enemy[id_Aircraft] = false;
 
             //如果為防衛照片所根據之飛機點，若被敵方毀壞則銷毀
             if (isMissionPoint && !COT_MissionPoint)
@@ -797,6 +798,7 @@ public class Ctrl_Aircraft_NE : MonoBehaviour
         {
             if (flightToPlayerShip) FlyToPlayerShip();
             if (flightToIndicatedPoints) FlyToCustomPoints();
+            if (shootDownEnemy) ShootDownEnemy();
 
             HP_Manager();
 

@@ -275,6 +275,12 @@ public class Ctrl_PlayerShip_NE : MonoBehaviour
                 }
                 GUI.Label(new Rect(Screen.width * 0.79f - sizeButton1.x * 0.5f, Screen.height * 1.5f / 30, buttonSize, buttonSize), "      MLR      ", styleButton);
             }
+            if (GUI.Button(new Rect(Screen.width * 0.86f - buttonSize * 0.5f, Screen.height / 15, buttonSize, buttonSize), ads_CallFighter, styleButton))
+            {
+                unityAds.ads_CallFighter = true;
+                unityAds.ShowAds();
+            }
+            GUI.Label(new Rect(Screen.width * 0.86f - sizeButton1.x * 0.5f, Screen.height * 1.5f / 30, buttonSize, buttonSize), "FIGHTER", styleButton);
 
             // The scope button sets selected_Gun to 0 and stops every gun each time it is pressed,
             // but the observer flag flips, so a second press turns the scope off without

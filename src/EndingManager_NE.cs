@@ -36,7 +36,7 @@ public class EndingManager_NE : MonoBehaviour {
 	}
 
 	void LoadScene(){
-		SceneManager.LoadScene ("MainScene_NE");
+		SceneManager.LoadScene ("MainMenu_NE");
 
 		// The load takes effect at the end of this frame, so these lines still run and the reset
 		// progress is saved before the scene changes.

@@ -1,22 +1,29 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 // The engine stand-in is global state: tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from an empty world, a fixed seed and its own save folder.</summary>
+/// <summary>
+/// Each test starts from an empty world with the example's scenes, a fixed seed and its own save
+/// folder, and drives the game through frames, keys and clicks only.
+/// </summary>
 public abstract class EngineTest : IDisposable
 {
-    protected readonly string saveFolder = Path.Combine(Path.GetTempPath(), "ne-tests-" + Guid.NewGuid().ToString("N"));
+    protected readonly string saveFolder = Path.Combine(Path.GetTempPath(), "naval-tests-" + Guid.NewGuid().ToString("N"));
+    protected string SaveFile { get { return Path.Combine(saveFolder, "playerInfo.dat"); } }
 
     protected EngineTest()
     {
         Engine.Reset();
+        Scenes.Register();
         UnityEngine.Random.InitState(7);
         Directory.CreateDirectory(saveFolder);
         Application.persistentDataPath = saveFolder;
+        Counter.copies = 0;
     }
 
     public void Dispose()
@@ -25,14 +32,27 @@ public abstract class EngineTest : IDisposable
         Directory.Delete(saveFolder, true);
     }
 
-    /// <summary>An object with components, placed as a scene would hold it.</summary>
-    protected static GameObject Make(string name, Vector3 position, Transform parent = null, params Type[] components)
+    protected static void Load(string scene)
     {
-        var g = new GameObject(name);
-        g.transform.parent = parent;
-        g.transform.position = position;
-        foreach (Type t in components) g.AddComponent(t);
-        return g;
+        Engine.Load(scene);
+        Engine.Frame();
+    }
+
+    protected static T Find<T>(string name) where T : class { return GameObject.Find(name)?.GetComponent<T>(); }
+
+    /// <summary>Clicks a button of the last GUI pass and plays the frame that takes the click.</summary>
+    protected static void Click(string name)
+    {
+        Assert.True(Engine.Click(name), "no button " + name);
+        Engine.Frame();
+    }
+
+    protected static bool Drawn(string text) { return Engine.gui.Any(i => i.text == text); }
+
+    protected static void Press(KeyCode key)
+    {
+        Engine.Press(key);
+        Engine.Frame();
     }
 }
 
