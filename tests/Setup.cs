@@ -40,10 +40,11 @@ public abstract class EngineTest : IDisposable
 
     protected static T Find<T>(string name) where T : class { return GameObject.Find(name)?.GetComponent<T>(); }
 
-    /// <summary>Clicks a button of the last GUI pass and plays the frame that takes the click.</summary>
+    /// <summary>Clicks a button of the last GUI pass, plays the frame that takes the click and one that redraws.</summary>
     protected static void Click(string name)
     {
         Assert.True(Engine.Click(name), "no button " + name);
+        Engine.Frame();
         Engine.Frame();
     }
 
