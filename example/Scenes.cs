@@ -231,7 +231,7 @@ public static class Scenes
     }
 
     /// <summary>Where the shore gun stands: the main shells of the first salvo come down there.</summary>
-    public static readonly Vector3 shoreGunPosition = new Vector3(0, 5, 1600);
+    public static readonly Vector3 shoreGunPosition = new Vector3(0, 10, 1600);
 
     static void Mission(int n)
     {
@@ -300,9 +300,9 @@ public static class Scenes
         controls.button = Make("FireButton", null, Vector3.zero);
 
         // On land: the shore gun and its gunner. The land is a large sphere whose top is the shore.
-        var land = Make("Land", null, shoreGunPosition + new Vector3(0, -1005, 0));
+        var land = Make("Land", null, shoreGunPosition + new Vector3(0, -1000, 0));
         Sphere<Transform>(land, 1000f, "Land", false);
-        var artilleryObject = Make("EnemyArtillery", null, shoreGunPosition + new Vector3(0, 20, 0), typeof(Ctrl_EnemyArtillery_NE));
+        var artilleryObject = Make("EnemyArtillery", null, shoreGunPosition + new Vector3(0, 15, 0), typeof(Ctrl_EnemyArtillery_NE));
         artilleryObject.transform.localRotation = Quaternion.Euler(0, 180, 0);
         var artillery = Sphere<Ctrl_EnemyArtillery_NE>(artilleryObject, 40f, "Untagged");
         artillery.isLive = true;

@@ -1,0 +1,285 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+/// <summary>Jobs 6 to 10, 19 to 21: the mission's outcome, menus, the player's ship, aiming, views and ads.</summary>
+public class MissionTests : EngineTest
+{
+    protected MissionManager_NE manager;
+    protected MissionClientManager_NE client;
+    protected Ctrl_PlayerShip_NE ship;
+    protected Ctrl_EnemyShip_NE enemy;
+    protected Ctrl_EnemyArtillery_NE gun;
+
+    protected void Mission(int n = 1, bool pointsHeld = true)
+    {
+        Engine.Load($"Mission_{n:00}_NE");
+        manager = Find<MissionManager_NE>("MissionManager_NE");
+        client = Find<MissionClientManager_NE>("MissionClientManager_NE");
+        ship = Find<Ctrl_PlayerShip_NE>("PlayerShip_NE");
+        enemy = Find<Ctrl_EnemyShip_NE>("EnemyShip");
+        gun = Find<Ctrl_EnemyArtillery_NE>("EnemyArtillery");
+        enemy.isMissionPoint = gun.isMissionPoint = pointsHeld;
+        Engine.Frame();
+    }
+
+    /// <summary>As the player does: a to aim, the main gun's button, then its fire button.</summary>
+    protected void FireMainGun()
+    {
+        Press(KeyCode.A);
+        Click("image_MainGun_S");
+        ship.fire_MainGun = true;
+    }
+
+    /// <summary>A shell or torpedo arriving at a point: a trigger sphere with the tag.</summary>
+    protected static void Hit(Vector3 at, string tag)
+    {
+        var shell = Scenes.Make("Hit", null, at, typeof(SphereCollider));
+        shell.tag = tag;
+        shell.GetComponent<SphereCollider>().isTrigger = true;
+        Engine.Frame();
+        Object.Destroy(shell);
+        Engine.Frame();
+    }
+
+    [Fact]
+    public void MissionIsWonWhenItsPointsAreDestroyedAndTheBannerShows()
+    {
+        Mission();
+        Assert.Equal(2, manager.missionPoints);
+        FireMainGun();
+        Assert.True(Engine.Until(() => manager.missionFinished, 120f));
+        Assert.Equal(1, manager.missionStatus);
+        Assert.False(enemy.isLive || gun.isLive);
+        Assert.Equal(0, manager.missionPoints);
+        Assert.True(Drawn("image_Victory"));
+    }
+
+    [Fact]
+    public void MissionOutcomeRules()
+    {
+        Mission(pointsHeld: false);
+        Assert.Equal(0, manager.missionPoints);
+        Engine.Run(4.8f);
+        Assert.False(manager.missionFinished);
+        Engine.Run(0.4f);
+        Assert.Equal(1, manager.missionStatus);
+
+        Mission();
+        Engine.Run(6f);
+        Press(KeyCode.Delete);
+        Engine.Run(0.1f);
+        Assert.True(manager.missionFinished);
+        Assert.Equal(-1, manager.missionStatus);
+        Assert.True(Drawn("image_Defeat"));
+
+        Mission();
+        Press(KeyCode.F4);
+        Assert.Equal(-1, manager.missionStatus);
+        Press(KeyCode.F3);
+        Assert.Equal(1, manager.missionStatus);
+    }
+
+    [Fact]
+    public void MenuReturnsRestartsGoesHomeAndConfirmMovesOn()
+    {
+        Mission(4);
+        Click("image_Menu");
+        Assert.True(client.menuOn && manager.hide_GUI);
+        Assert.False(Drawn("image_ExitButton"));
+        Click("image_ReturnButton");
+        Assert.False(client.menuOn || manager.hide_GUI);
+
+        Click("image_Menu");
+        Click("image_RestartButton");
+        Assert.Equal("Mission_04_NE", Engine.scene);
+        Assert.NotSame(manager, Find<MissionManager_NE>("MissionManager_NE"));
+
+        Mission(4);
+        Application.platform = RuntimePlatform.Android;
+        Click("image_Menu");
+        Click("image_ExitButton");
+        Assert.Equal("Mission_04_NE", Engine.scene);
+        Click("image_HomeButton");
+        Assert.Equal("MainMenu_NE", Engine.scene);
+
+        Mission(4);
+        Press(KeyCode.F3);
+        Click("image_ConfirmButton");
+        Assert.Equal("Mission_05_NE", Engine.scene);
+        Assert.Equal("{\"missionNumInfo\":5}", File.ReadAllText(SaveFile));
+    }
+
+    [Fact]
+    public void ConfirmRules()
+    {
+        Mission(15);
+        Press(KeyCode.F3);
+        Click("image_ConfirmButton");
+        Assert.Equal("MissionEnding_NE", Engine.scene);
+        Assert.Equal("{\"missionNumInfo\":1}", File.ReadAllText(SaveFile));
+
+        Mission(7);
+        Press(KeyCode.F4);
+        Click("image_ConfirmButton");
+        Assert.Equal("MainMenu_NE", Engine.scene);
+        Assert.Equal("{\"missionNumInfo\":1}", File.ReadAllText(SaveFile));
+    }
+
+    [Fact]
+    public void IntroBannerShowsWhileTheGuiIsShownForFifteenSeconds()
+    {
+        Mission(3);
+        Assert.True(Drawn("MISSION 3") && Drawn("image_MissionIntro"));
+        Click("image_Menu");
+        Assert.False(Drawn("MISSION 3"));
+        Click("image_ReturnButton");
+        Assert.True(Drawn("MISSION 3"));
+        Engine.Run(15f);
+        Assert.Null(GameObject.Find("MissionIntro_NE"));
+        Assert.False(Drawn("MISSION 3"));
+    }
+
+    [Fact]
+    public void PlayerShipSailsShowsItsHudAndAnswersItsKeys()
+    {
+        Mission();
+        Vector3 start = ship.transform.position;
+        Engine.Run(1f);
+        Assert.InRange(ship.transform.position.z - start.z, 25f, 35f);
+        Assert.True(Drawn("100%") && Drawn("image_MainGun_S") && Drawn("image_SideGun_S") && Drawn("image_FlakGun_S") && Drawn("image_AAGun_S"));
+        Assert.False(Drawn("FIRE"));
+
+        Click("image_MainGun_S");
+        Assert.True(Drawn("image_MainGun") && Drawn("renderTexture_TargetView") && Drawn("FIRE"));
+        Assert.True(ship.indicator_MainGunTarget.activeSelf && !ship.indicator_SideGunTarget.activeSelf);
+        ship.fire_MainGun = true;
+        Engine.Frame();
+        Assert.True(Drawn("CEASE"));
+        Click("image_FlakGun_S");
+        Assert.True(ship.indicator_FlakGunTarget.activeSelf && !ship.indicator_MainGunTarget.activeSelf);
+        Assert.False(Drawn("renderTexture_TargetView"));
+
+        Engine.HoldPointer("image_ShipTurnLeft");
+        Engine.Run(1f);
+        Engine.HoldPointer(null);
+        Assert.True(ship.transform.forward.x < 0, "the ship turns left");
+
+        Press(KeyCode.A);
+        Assert.True(ship.aimTarget);
+        Press(KeyCode.M);
+        Assert.True(ship.onMultipleRocketLauncher && ship.multipleRocketLauncher.activeSelf && !ship.radar.activeSelf);
+        Scenes.Prefabs.fighter.AddComponent<Counter>();
+        Press(KeyCode.F);
+        Assert.Equal(3, Counter.copies);
+    }
+
+    [Fact]
+    public void PlayerShipIsDamagedByHitsAndSinksAtZero()
+    {
+        Mission();
+        Hit(ship.transform.position, "HE");
+        Assert.InRange(ship.hp_Ship, 460, 480);
+        int hp = ship.hp_Ship;
+        Hit(ship.transform.position, "Torpedo");
+        Assert.InRange(ship.hp_Ship, hp - 40, hp - 20);
+        Hit(ship.transform.position, "Bullet");
+        Assert.InRange(ship.hp_Ship, hp - 40, hp - 20);
+        Engine.Frame();
+        Assert.True(ship.effect_ShipDamage_01.activeSelf);
+        Assert.False(ship.effect_ShipDamage_02.activeSelf);
+        ship.hp_Ship = 240;
+        Engine.Frame();
+        Assert.True(ship.effect_ShipDamage_02.activeSelf);
+        ship.hp_Ship = 500;
+        Engine.Frame();
+        Assert.False(ship.effect_ShipDamage_01.activeSelf || ship.effect_ShipDamage_02.activeSelf);
+
+        Press(KeyCode.Delete);
+        Engine.Frame();
+        Assert.False(ship.isLive);
+        Assert.Equal(-1, manager.missionStatus);
+        float y = ship.transform.position.y;
+        Engine.Run(1f);
+        Assert.True(ship.transform.position.y < y, "the ship sinks");
+    }
+
+    [Fact]
+    public void PlayerShipHudRules()
+    {
+        Mission();
+        Click("image_MainGun_S");
+        ship.fire_MainGun = true;
+        ship.fire_SideGun = ship.fire_FlakGun = ship.fire_AAGun = true;
+        Click("image_SideGun_S");
+        Assert.Equal(2, ship.selected_Gun);
+        Assert.True(ship.fire_SideGun);
+        Assert.False(ship.fire_MainGun || ship.fire_FlakGun || ship.fire_AAGun);
+
+        ship.fire_SideGun = true;
+        Click("button_Telescope_S");
+        Assert.True(ship.observerIsSelected);
+        Assert.Equal(0, ship.selected_Gun);
+        Assert.False(ship.fire_SideGun);
+        Assert.True(Drawn("button_Telescope"));
+        Click("button_Telescope");
+        Assert.False(ship.observerIsSelected);
+
+        Assert.False(Drawn("AMMUNITION") || Drawn("FIX SHIP"));
+        ship.amount_MainGunHE = 10;
+        ship.amount_SideGunHE = 20;
+        Engine.Run(0.1f);
+        Assert.False(Drawn("AMMUNITION"));
+        ship.amount_SideGunHE = 19;
+        Engine.Run(0.1f);
+        Assert.True(Drawn("AMMUNITION"));
+        ship.hp_Ship = 499;
+        Engine.Frame();
+        Assert.True(Drawn("FIX SHIP"));
+    }
+
+    [Fact]
+    public void AimPointMovesByKeysAndFlagsAndItsMarkerSitsOnLand()
+    {
+        Mission();
+        Transform target = ship.point_MainTarget;
+        var indicator = ship.indicator_MainGunTarget.GetComponent<MainTargetIndicator_NE>();
+        var controls = Find<OnOffController_NE>("OnOffController_NE");
+        Assert.False(controls.joystick.activeSelf || controls.button.activeSelf);
+        Click("image_MainGun_S");
+        Assert.True(controls.joystick.activeSelf && controls.button.activeSelf);
+
+        float range = Vector3.Distance(target.position, ship.transform.position);
+        Engine.Hold(KeyCode.UpArrow, true);
+        Engine.Run(0.5f);
+        Engine.Hold(KeyCode.UpArrow, false);
+        Assert.True(Vector3.Distance(target.position, ship.transform.position) > range + 100f);
+        indicator.turnRightFast = true;
+        Engine.Run(0.5f);
+        indicator.turnRightFast = false;
+        Assert.True(target.position.x > 100f, "the aim point swings right");
+        Assert.True(ship.mainTargetIsRight);
+        Assert.Contains(Engine.gui, i => i.text == "image_TargetHere");
+        Assert.Contains(Engine.gui, i => i.text != null && Regex.IsMatch(i.text, "^R[0-9]+$"));
+        Assert.Contains(Engine.gui, i => i.text != null && Regex.IsMatch(i.text, "^[0-9]+m$"));
+
+        indicator.turnLeftFast = true;
+        Engine.Run(0.5f);
+        indicator.turnLeftFast = false;
+        Assert.True(Engine.Until(() => target.position.y > 0.5f, 30f), "the marker climbs onto the land");
+        Assert.True(Drawn("Main Target") && Drawn("image_TargetPositionFlag"));
+
+        var cam = Find<Ctrl_TargetView_NE>("TargetView_NE").targetCam;
+        Assert.True(cam.activeSelf);
+        Assert.Equal(target.TransformPoint(Vector3.forward * -850 + Vector3.up * 350).z, cam.transform.position.z, 0);
+        Click("image_Menu");
+        Engine.Frame();
+        Assert.False(controls.joystick.activeSelf || controls.button.activeSelf);
+        Click("image_ReturnButton");
+        Click("button_Telescope_S");
+        Assert.False(cam.activeSelf || controls.joystick.activeSelf);
+    }
+}
