@@ -173,7 +173,7 @@ public static class Scenes
     static GameObject Aircraft(string name, Transform parent, Vector3 position, int type, bool enemy)
     {
         var g = Make(name, parent, position, typeof(AudioSource), typeof(Ctrl_Aircraft_NE));
-        var plane = Sphere<Ctrl_Aircraft_NE>(g, 6f, "Untagged");
+        var plane = Sphere<Ctrl_Aircraft_NE>(g, 4f, "Untagged");
         plane.isLive = true;
         plane.isEnemy = enemy;
         plane.flightToPlayerShip = enemy;
@@ -190,8 +190,8 @@ public static class Scenes
         plane.point_Behind = Point("point_Behind", g.transform, new Vector3(0, 0, -5));
         plane.point_Up = Point("point_Up", g.transform, new Vector3(0, 5, 0));
         plane.point_Down = Point("point_Down", g.transform, new Vector3(0, -5, 0));
-        plane.point_GunFire_L = Point("point_GunFire_L", g.transform, new Vector3(-3, 0, 8));
-        plane.point_GunFire_R = Point("point_GunFire_R", g.transform, new Vector3(3, 0, 8));
+        plane.point_GunFire_L = Point("point_GunFire_L", g.transform, new Vector3(-3, 0, 12));
+        plane.point_GunFire_R = Point("point_GunFire_R", g.transform, new Vector3(3, 0, 12));
         plane.point_Bomb = Point("point_Bomb", g.transform, new Vector3(0, -8, 0));
         return g;
     }

@@ -6,45 +6,8 @@ using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>Jobs 6 to 10, 19 to 21: the mission's outcome, menus, the player's ship, aiming, views and ads.</summary>
-public class MissionTests : EngineTest
+public class MissionTests : MissionTest
 {
-    protected MissionManager_NE manager;
-    protected MissionClientManager_NE client;
-    protected Ctrl_PlayerShip_NE ship;
-    protected Ctrl_EnemyShip_NE enemy;
-    protected Ctrl_EnemyArtillery_NE gun;
-
-    protected void Mission(int n = 1, bool pointsHeld = true)
-    {
-        Engine.Load($"Mission_{n:00}_NE");
-        manager = Find<MissionManager_NE>("MissionManager_NE");
-        client = Find<MissionClientManager_NE>("MissionClientManager_NE");
-        ship = Find<Ctrl_PlayerShip_NE>("PlayerShip_NE");
-        enemy = Find<Ctrl_EnemyShip_NE>("EnemyShip");
-        gun = Find<Ctrl_EnemyArtillery_NE>("EnemyArtillery");
-        enemy.isMissionPoint = gun.isMissionPoint = pointsHeld;
-        Engine.Frame();
-    }
-
-    /// <summary>As the player does: a to aim, the main gun's button, then its fire button.</summary>
-    protected void FireMainGun()
-    {
-        Press(KeyCode.A);
-        Click("image_MainGun_S");
-        ship.fire_MainGun = true;
-    }
-
-    /// <summary>A shell or torpedo arriving at a point: a trigger sphere with the tag.</summary>
-    protected static void Hit(Vector3 at, string tag)
-    {
-        var shell = Scenes.Make("Hit", null, at, typeof(SphereCollider));
-        shell.tag = tag;
-        shell.GetComponent<SphereCollider>().isTrigger = true;
-        Engine.Frame();
-        Object.Destroy(shell);
-        Engine.Frame();
-    }
-
     [Fact]
     public void MissionIsWonWhenItsPointsAreDestroyedAndTheBannerShows()
     {
