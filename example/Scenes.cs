@@ -207,9 +207,9 @@ public static class Scenes
         turret.muzzleSmoke = Prefabs.smoke;
         turret.point_Left = Point("point_Left", g.transform, new Vector3(-5, 0, 0));
         turret.point_Right = Point("point_Right", g.transform, new Vector3(5, 0, 0));
-        turret.point_Up = Point("point_Up", g.transform, new Vector3(0, 5, 0));
-        turret.point_Down = Point("point_Down", g.transform, new Vector3(0, -5, 0));
         turret.axis_Gun = Point("axis_Gun", g.transform, new Vector3(0, 2, 0));
+        turret.point_Up = Point("point_Up", turret.axis_Gun, new Vector3(0, 5, 0));
+        turret.point_Down = Point("point_Down", turret.axis_Gun, new Vector3(0, -5, 0));
         turret.point_MuzzleL = Point("point_MuzzleL", turret.axis_Gun, new Vector3(-1, 0, 15));
         turret.point_MuzzleR = Point("point_MuzzleR", turret.axis_Gun, new Vector3(1, 0, 15));
         turret.point_MuzzleL2 = Point("point_MuzzleL2", turret.axis_Gun, new Vector3(-1, 1, 15));
@@ -303,7 +303,7 @@ public static class Scenes
         var land = Make("Land", null, shoreGunPosition + new Vector3(0, -1000, 0));
         Sphere<Transform>(land, 1000f, "Land", false);
         var artilleryObject = Make("EnemyArtillery", null, shoreGunPosition + new Vector3(0, 15, 0), typeof(Ctrl_EnemyArtillery_NE));
-        artilleryObject.transform.localRotation = Quaternion.Euler(0, 180, 0);
+        artilleryObject.transform.localRotation = Quaternion.Euler(0, 160, 0);
         var artillery = Sphere<Ctrl_EnemyArtillery_NE>(artilleryObject, 40f, "Untagged");
         artillery.isLive = true;
         artillery.isMissionPoint = true;

@@ -69,6 +69,7 @@ public abstract class MissionTest : EngineTest
     protected void Mission(int n = 1, bool pointsHeld = true)
     {
         Engine.Load($"Mission_{n:00}_NE");
+        Counter.copies = 0;
         manager = Find<MissionManager_NE>("MissionManager_NE");
         client = Find<MissionClientManager_NE>("MissionClientManager_NE");
         ship = Find<Ctrl_PlayerShip_NE>("PlayerShip_NE");
@@ -98,9 +99,11 @@ public abstract class MissionTest : EngineTest
     }
 }
 
-/// <summary>Counts the copies made of a prefab that carries it.</summary>
+/// <summary>Counts the copies made of a prefab that carries it, and where the last one was made and started.</summary>
 public class Counter : MonoBehaviour
 {
     public static int copies;
-    void Awake() { copies++; }
+    public static Vector3 madeAt, startedAt;
+    void Awake() { copies++; madeAt = transform.position; }
+    void Start() { startedAt = transform.position; }
 }
