@@ -148,7 +148,7 @@ public static class Scenes
         Prefabs.fighter = Engine.Prefab(Aircraft("PlayerFighter", null, Vector3.zero, 0, false));
         var fighter = Prefabs.fighter.GetComponent<Ctrl_Aircraft_NE>();
         fighter.shootDownEnemy = true;
-        fighter.id_Aircraft = 1;
+        fighter.id_Aircraft = 2;
     }
 
     static GameObject Bullet(string name, bool enemy)

@@ -193,4 +193,14 @@ public class MenuTests : EngineTest
         Assert.NotEqual(0f, radar.localEulerAngles.y);
         Assert.Equal("Infantry_Guard_Walk", soldier.GetComponent<Animator>().state);
     }
+
+    [Fact]
+    public void EndingReturnsToTheMainMenuAfterTwelveSeconds()
+    {
+        Load("MissionEnding_NE");
+        Engine.Run(11.8f);
+        Assert.Equal("MissionEnding_NE", Engine.scene);
+        Engine.Run(0.3f);
+        Assert.Equal("MainMenu_NE", Engine.scene);
+    }
 }

@@ -245,4 +245,93 @@ public class MissionTests : MissionTest
         Click("button_Telescope_S");
         Assert.False(cam.activeSelf || controls.joystick.activeSelf);
     }
+
+    [Fact]
+    public void ViewsEaseToTheGunOrScopeWhichTurnsAndZoomsAndHelpersLookAtTheirTargets()
+    {
+        Mission(pointsHeld: false);
+        var view = Find<MissionView_NE>("MissionView_NE");
+        Transform rig = view.transform, camera = Camera.main.transform;
+        Click("image_SideGun_S");
+        float gap = Vector3.Distance(rig.position, view.point_View_SideGun.position);
+        Engine.Run(1f);
+        Assert.True(Vector3.Distance(rig.position, view.point_View_SideGun.position) < gap);
+
+        Click("button_Telescope_S");
+        Engine.Run(2f);
+        Assert.True(Vector3.Distance(rig.position, ship.point_Observer.position) < 10f);
+        float yaw = camera.localEulerAngles.y, fov = Camera.main.fieldOfView;
+        Engine.Hold(KeyCode.Period, true);
+        Engine.Run(1f);
+        Engine.Hold(KeyCode.Period, false);
+        Assert.Equal(yaw + 45f, camera.localEulerAngles.y, 0);
+        Engine.Hold(KeyCode.Equals, true);
+        Engine.Run(1f);
+        Engine.Hold(KeyCode.Equals, false);
+        Assert.True(Camera.main.fieldOfView < fov - 5f);
+        fov = Camera.main.fieldOfView;
+        for (int i = 0; i < 30; i++)
+        {
+            Engine.Touch(new Touch { phase = TouchPhase.Moved, position = new Vector2(500, 100), deltaPosition = new Vector2(-3, -3) });
+            Engine.Frame();
+        }
+        Assert.Equal(yaw + 22.5f, camera.localEulerAngles.y, 0);
+        Assert.True(Camera.main.fieldOfView > fov);
+
+        Transform ally = GameObject.Find("OurShipTurret").transform, enemyTurret = GameObject.Find("EnemyTurret").transform;
+        Transform enemyAA = GameObject.Find("EnemyAAGun").transform;
+        Assert.True(Vector3.Angle(enemy.transform.position - ally.position, ally.forward) < 1f);
+        Assert.True(Vector3.Angle(ship.transform.position - enemyTurret.position, enemyTurret.forward) < 1f);
+        Assert.True(Vector3.Angle(ship.transform.position + Vector3.up * 800 - enemyAA.position, enemyAA.forward) < 1f);
+    }
+
+    [Fact]
+    public void AdButtonsRepairResupplyAndArmTheShip()
+    {
+        Mission(pointsHeld: false);
+        ship.hp_Ship = 300;
+        ship.amount_MainGunHE = ship.amount_SideGunHE = 10;
+        Engine.Run(0.1f);
+        Click("ads_FixingShip");
+        Assert.Equal(500, ship.hp_Ship);
+        Click("ads_ResupplyingHE");
+        Assert.Equal(new[] { 110, 110, 200, 400 }, new[] { ship.amount_MainGunHE, ship.amount_SideGunHE, ship.amount_FlakGunHE, ship.amount_AAGunBullet });
+        Assert.False(Drawn("AMMUNITION") || Drawn("FIX SHIP"));
+        Click("ads_MultipleRocketLauncher");
+        Assert.True(ship.onMultipleRocketLauncher && ship.multipleRocketLauncher.activeSelf);
+        Assert.False(Drawn("      MLR      "));
+
+        Advertisement.testResult = ShowResult.Failed;
+        ship.hp_Ship = 300;
+        Engine.Frame();
+        Click("ads_FixingShip");
+        Assert.Equal(300, ship.hp_Ship);
+    }
+
+    [Fact]
+    public void AdResultRules()
+    {
+        Mission(pointsHeld: false);
+        var ads = Find<UnityAds_NE>("UnityAds_NE");
+        Advertisement.testResult = ShowResult.Skipped;
+        ship.hp_Ship = 300;
+        Engine.Frame();
+        Click("ads_FixingShip");
+        Assert.Equal(500, ship.hp_Ship);
+        Assert.False(ads.ads_FixingShip);
+
+        Advertisement.testResult = ShowResult.Failed;
+        Time.timeScale = 0.5f;
+        Click("ads_MultipleRocketLauncher");
+        Assert.True(ads.ads_MultipleRocketLauncher);
+        Assert.False(ship.onMultipleRocketLauncher);
+        Assert.Equal(1f, Time.timeScale);
+
+        Advertisement.testResult = ShowResult.Finished;
+        ship.hp_Ship = 300;
+        Engine.Frame();
+        Click("ads_FixingShip");
+        Assert.Equal(500, ship.hp_Ship);
+        Assert.True(ship.onMultipleRocketLauncher, "the kept flag pays with the next ad");
+    }
 }
