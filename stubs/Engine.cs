@@ -27,14 +27,12 @@ namespace UnityEngine
         public static float time { get; private set; }
         /// <summary>The scene last loaded.</summary>
         public static string scene { get; private set; }
-        /// <summary>What the stand-in reports, such as a load of a scene that has no builder.</summary>
-        public static readonly List<string> log = new List<string>();
 
         /// <summary>Clears the world, time, input and the GUI record; scene builders stay registered.</summary>
         public static void Reset()
         {
             foreach (GameObject o in objects.ToList()) Remove(o);
-            objects.Clear(); behaviours.Clear(); invokes.Clear(); destroys.Clear(); log.Clear();
+            objects.Clear(); behaviours.Clear(); invokes.Clear(); destroys.Clear();
             Physics.Clear(); Input.Clear(); GUI.Clear();
             time = 0; fixedTime = 0; pendingScene = null; scene = null;
             Time.deltaTime = 0; Time.timeScale = 1;
@@ -50,8 +48,7 @@ namespace UnityEngine
         {
             if (!builders.TryGetValue(sceneName, out Action build))
             {
-                log.Add("no scene named " + sceneName);
-                Console.Error.WriteLine("Engine: no scene named " + sceneName);
+                Console.Error.WriteLine("Engine: no scene named " + sceneName + "; nothing loaded");
                 return;
             }
             foreach (GameObject o in objects.Where(o => o.transform.parent == null && !o.keep).ToList()) Remove(o);

@@ -171,13 +171,13 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        None, A, F, M, S,
         Alpha0, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        F1, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        F1, F2, F3, F4, F5, F12,
         Delete, LeftArrow, RightArrow, UpArrow, DownArrow, Comma, Period, Equals, Minus
     }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+    public enum TouchPhase { Began, Moved }
 
     public struct Touch
     {
@@ -208,7 +208,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index) { return touches[index]; }
     }
 
-    public enum RuntimePlatform { WindowsEditor, WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsEditor, WindowsPlayer, Android, IPhonePlayer }
 
     public static class Application
     {
@@ -257,8 +257,8 @@ namespace UnityEngine
         public void Play(string stateName) { state = stateName; }
     }
 
-    public enum FontStyle { Normal, Bold, Italic, BoldAndItalic }
-    public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+    public enum FontStyle { Normal, Bold, BoldAndItalic }
+    public enum ScaleMode { StretchToFill }
 
     public class GUIStyleState
     {
@@ -293,7 +293,6 @@ namespace UnityEngine
             public string kind;
             public Rect rect;
             public string text;
-            public override string ToString() { return $"{kind} {text} ({rect.x:F0},{rect.y:F0},{rect.width:F0},{rect.height:F0})"; }
         }
 
         internal static List<Item> record = new List<Item>();

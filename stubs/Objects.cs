@@ -14,7 +14,6 @@ namespace UnityEngine
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static bool operator ==(Object a, Object b) { return IsNull(a) ? IsNull(b) : !IsNull(b) && ReferenceEquals(a, b); }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object o) { return o is Object other ? this == other : o == null && IsNull(this); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
@@ -37,7 +36,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public bool activeSelf { get; private set; } = true;
         public Transform transform { get; }
-        public GameObject gameObject { get { return this; } }
 
         public GameObject(string name)
         {
