@@ -180,18 +180,10 @@ namespace UnityEngine
 
         internal static void ScheduleInvoke(MonoBehaviour b, string name, float delay) { invokes.Add((b, name, time + delay)); }
 
-        internal static void ScheduleDestroy(Object obj, float delay)
+        internal static void ScheduleDestroy(GameObject g, float delay)
         {
-            GameObject g = obj as GameObject ?? (obj as Component)?.gameObject;
-            if (g == null) return;
             float due = time + delay;
             destroys[g] = destroys.TryGetValue(g, out float d) ? Math.Min(d, due) : due;
-        }
-
-        internal static void KeepOnLoad(Object target)
-        {
-            GameObject g = target as GameObject ?? (target as Component)?.gameObject;
-            if (g != null) g.keep = true;
         }
 
         internal static void RequestLoad(string sceneName) { pendingScene = sceneName; }

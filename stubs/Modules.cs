@@ -38,7 +38,6 @@ namespace UnityEngine
     {
         public Collider collider;
         public Vector3 point;
-        public float distance;
     }
 
     /// <summary>
@@ -121,7 +120,7 @@ namespace UnityEngine
                 float t = -b - (float)Math.Sqrt(disc);
                 if (t < 0 || t > maxDistance || t >= best) continue;
                 best = t;
-                hitInfo = new RaycastHit { collider = s, point = origin + d * t, distance = t };
+                hitInfo = new RaycastHit { collider = s, point = origin + d * t };
             }
             return hitInfo.collider != null;
         }

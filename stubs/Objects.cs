@@ -17,15 +17,11 @@ namespace UnityEngine
         public override bool Equals(object o) { return o is Object other ? this == other : o == null && IsNull(this); }
         public override int GetHashCode() { return base.GetHashCode(); }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            GameObject source = original is Component c ? c.gameObject : (GameObject)(Object)original;
-            GameObject copy = Engine.Copy(source, position, rotation);
-            return original is Component ? (T)(Object)copy.GetComponent(original.GetType()) : (T)(Object)copy;
-        }
+        public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) { return Engine.Copy(original, position, rotation); }
 
-        public static void Destroy(Object obj, float t = 0f) { Engine.ScheduleDestroy(obj, t); }
-        public static void DontDestroyOnLoad(Object target) { Engine.KeepOnLoad(target); }
+        /// <summary>The scripts destroy and keep whole objects only.</summary>
+        public static void Destroy(GameObject obj, float t = 0f) { Engine.ScheduleDestroy(obj, t); }
+        public static void DontDestroyOnLoad(GameObject target) { target.keep = true; }
     }
 
     public sealed class GameObject : Object
@@ -92,7 +88,7 @@ namespace UnityEngine
     {
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
-        public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+        public string tag { get { return gameObject.tag; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
         public T GetComponentInParent<T>() where T : class { return gameObject.GetComponentInParent<T>(); }
     }
