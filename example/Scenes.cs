@@ -217,16 +217,20 @@ public static class Scenes
         return turret;
     }
 
-    /// <summary>A gun's aim: a pivot on the ship (the indicator) and its target point.</summary>
-    static GameObject Aim(string name, Transform ship, float yaw, Vector3 target, Action<MainTargetIndicator_NE, Transform> set, Action<TargetInformation_NE> gun)
+    /// <summary>
+    /// A gun's aim: a pivot on the ship (the indicator), an arm 150 out along its bearing, which
+    /// the indicator pitches for flak and AA, and the target point at reach along the arm.
+    /// </summary>
+    static GameObject Aim(string name, Transform ship, float yaw, float pitch, float reach, Action<MainTargetIndicator_NE, Transform, Transform> set, Action<TargetInformation_NE> gun)
     {
         var pivot = Make(name + "Indicator", ship, Vector3.zero, typeof(MainTargetIndicator_NE));
+        Transform arm = Point(name + "Arm", pivot.transform, new Vector3(0, 0, 150), pitch);
+        var point = Make(name + "_NE", arm, new Vector3(0, 0, reach), typeof(TargetInformation_NE));
         pivot.transform.localRotation = Quaternion.Euler(0, yaw, 0);
-        var point = Make(name + "_NE", pivot.transform, target, typeof(TargetInformation_NE));
         var info = point.GetComponent<TargetInformation_NE>();
         info.ship = ship;
         gun(info);
-        set(pivot.GetComponent<MainTargetIndicator_NE>(), point.transform);
+        set(pivot.GetComponent<MainTargetIndicator_NE>(), arm, point.transform);
         return pivot;
     }
 
@@ -266,19 +270,22 @@ public static class Scenes
         ship.effect_ShipDamage_01.SetActive(false);
         ship.effect_ShipDamage_02.SetActive(false);
 
-        ship.indicator_MainGunTarget = Aim("MainTarget", s, 0, new Vector3(0, 0, 1200), (i, p) => { i.isMainTI = true; i.point_MainTarget = p; ship.point_MainTarget = p; }, g => g.isMainGunIndicator = true);
-        ship.indicator_SideGunTarget = Aim("SideTarget", s, 90, new Vector3(0, 0, 700), (i, p) => { i.isSideTI = true; i.point_SideTarget = p; ship.point_SideTarget = p; }, g => g.isSideGunIndicator = true);
-        ship.indicator_FlakGunTarget = Aim("FlakTarget", s, -60, new Vector3(0, 400, 700), (i, p) => { i.isFlakTI = true; i.point_FlakTarget = p; ship.point_FlakTarget = p; }, g => g.isFlakGunIndicator = true);
-        ship.indicator_AAGunTarget = Aim("AATarget", s, -90, new Vector3(0, 300, 500), (i, p) => { i.isAATI = true; i.point_AATarget = p; ship.point_AATarget = p; }, g => g.isAAGunIndicator = true);
+        // Side shells cannot come down much closer than 1000 units: the side aim starts there.
+        ship.indicator_MainGunTarget = Aim("MainTarget", s, 0, 0, 1050, (i, a, p) => { i.isMainTI = true; i.point_MainTarget = p; ship.point_MainTarget = p; }, g => g.isMainGunIndicator = true);
+        ship.indicator_SideGunTarget = Aim("SideTarget", s, 90, 0, 850, (i, a, p) => { i.isSideTI = true; i.point_SideTarget = p; ship.point_SideTarget = p; }, g => g.isSideGunIndicator = true);
+        ship.indicator_FlakGunTarget = Aim("FlakTarget", s, -60, -40, 700, (i, a, p) => { i.isFlakTI = true; i.point_FlakTarget = a; ship.point_FlakTarget = p; }, g => g.isFlakGunIndicator = true);
+        ship.indicator_AAGunTarget = Aim("AATarget", s, -90, -40, 450, (i, a, p) => { i.isAATI = true; i.point_AATarget = a; ship.point_AATarget = p; }, g => g.isAAGunIndicator = true);
 
-        Turret("Turret_Main", s, new Vector3(0, 8, 35), 0, Prefabs.mainHE, t => t.isMainGun = true);
-        Turret("Turret_SideL", s, new Vector3(-12, 5, 0), 0, Prefabs.sideHE, t => { t.isSideGun = true; t.isLeftSide = true; });
-        Turret("Turret_SideR", s, new Vector3(12, 5, 0), 0, Prefabs.sideHE, t => { t.isSideGun = true; t.isRightSide = true; });
-        Turret("Turret_FlakL", s, new Vector3(-12, 6, -20), -90, Prefabs.flakHE, t => { t.isFlakGun = true; t.isLeftSide = true; });
-        Turret("Turret_FlakR", s, new Vector3(12, 6, -20), 90, Prefabs.flakHE, t => { t.isFlakGun = true; t.isRightSide = true; });
-        Turret("Turret_AAL", s, new Vector3(-12, 6, -30), -90, Prefabs.playerBullet, t => { t.isAAGun = true; t.isLeftSide = true; });
-        Turret("Turret_AAR", s, new Vector3(12, 6, -30), 90, Prefabs.playerBullet, t => { t.isAAGun = true; t.isRightSide = true; });
-        ship.multipleRocketLauncher = Turret("MultipleRocketLauncher", s, new Vector3(0, 8, -10), 0, Prefabs.rocket,
+        // Muzzles reach 15 from a turret's gun axis and rockets scatter 3.5 more: each axis stands
+        // over 45 from the ship's centre, so no muzzle comes within a shell of its 25-unit sphere.
+        Turret("Turret_Main", s, new Vector3(0, 8, 45), 0, Prefabs.mainHE, t => t.isMainGun = true);
+        Turret("Turret_SideL", s, new Vector3(-15, 5, -42), 0, Prefabs.sideHE, t => { t.isSideGun = true; t.isLeftSide = true; });
+        Turret("Turret_SideR", s, new Vector3(15, 5, -42), 0, Prefabs.sideHE, t => { t.isSideGun = true; t.isRightSide = true; });
+        Turret("Turret_FlakL", s, new Vector3(-15, 6, 42), -90, Prefabs.flakHE, t => { t.isFlakGun = true; t.isLeftSide = true; });
+        Turret("Turret_FlakR", s, new Vector3(15, 6, 42), 90, Prefabs.flakHE, t => { t.isFlakGun = true; t.isRightSide = true; });
+        Turret("Turret_AAL", s, new Vector3(-15, 6, -55), -90, Prefabs.playerBullet, t => { t.isAAGun = true; t.isLeftSide = true; });
+        Turret("Turret_AAR", s, new Vector3(15, 6, -55), 90, Prefabs.playerBullet, t => { t.isAAGun = true; t.isRightSide = true; });
+        ship.multipleRocketLauncher = Turret("MultipleRocketLauncher", s, new Vector3(0, 8, -50), 0, Prefabs.rocket,
             t => { t.isSideGun = true; t.isMultipleRocketLauncher = true; t.isLeftSide = true; t.isRightSide = true; }).gameObject;
         ship.multipleRocketLauncher.SetActive(false);
 

@@ -65,6 +65,24 @@ public class CombatTests : MissionTest
     }
 
     [Fact]
+    public void RocketSalvoFiredAbeamLeavesOurShipUnharmed()
+    {
+        Mission(pointsHeld: false);
+        enemy.gameObject.SetActive(false);
+        gun.gameObject.SetActive(false);
+        Scenes.Prefabs.rocket.AddComponent<Counter>();
+        Press(KeyCode.A);
+        Press(KeyCode.M);
+        Click("image_SideGun_S");
+        ship.fire_SideGun = true;
+        Assert.True(Engine.Until(() => Counter.copies == 1, 12f));
+        Assert.False(Engine.Until(() => GameObject.Find("Explosion(Clone)") != null || GameObject.Find("ShipExplosion(Clone)") != null, 1f), "no rocket explodes in its first second");
+        Assert.True(Engine.Until(() => Counter.copies == 4, 8f));
+        Engine.Run(1f);
+        Assert.Equal(500, ship.hp_Ship);
+    }
+
+    [Fact]
     public void ShellsSteerToTheAimPointFlakBurstsAndEnemyShellsFallOnTheShip()
     {
         Mission(pointsHeld: false);

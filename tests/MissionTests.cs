@@ -247,6 +247,36 @@ public class MissionTests : MissionTest
     }
 
     [Fact]
+    public void SideAimMovesAlongItsTurnedBearingAndFlakAimRisesAndFalls()
+    {
+        Mission();
+        Transform side = ship.point_SideTarget, pivot = ship.indicator_SideGunTarget.transform;
+        Click("image_SideGun_S");
+        pivot.GetComponent<MainTargetIndicator_NE>().turnRightFast = true;
+        Engine.Run(10 / 60f);
+        pivot.GetComponent<MainTargetIndicator_NE>().turnRightFast = false;
+        pivot.GetComponent<MainTargetIndicator_NE>().moveForwardFast = true;
+        Vector3 before = side.position - pivot.position;
+        Engine.Run(3 / 60f);
+        Vector3 moved = side.position - pivot.position - before;
+        Assert.True(moved.magnitude > 100f);
+        Assert.True(Vector3.Angle(moved, pivot.forward) < 1f, "the side aim moves along its bearing");
+        Assert.True(Vector3.Angle(side.position - pivot.position, pivot.forward) < 1f);
+
+        Click("image_FlakGun_S");
+        Transform flak = ship.point_FlakTarget;
+        float height = flak.position.y;
+        Engine.Hold(KeyCode.UpArrow, true);
+        Engine.Run(1f);
+        Engine.Hold(KeyCode.UpArrow, false);
+        Assert.True(flak.position.y > height + 10f, "the up arrow raises the flak aim");
+        height = flak.position.y;
+        ship.indicator_FlakGunTarget.GetComponent<MainTargetIndicator_NE>().moveBackwardFast = true;
+        Engine.Run(0.5f);
+        Assert.True(flak.position.y < height - 10f, "a fast move back lowers it");
+    }
+
+    [Fact]
     public void ViewsEaseToTheGunOrScopeWhichTurnsAndZoomsAndHelpersLookAtTheirTargets()
     {
         Mission(pointsHeld: false);
