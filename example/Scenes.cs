@@ -270,9 +270,10 @@ public static class Scenes
         ship.effect_ShipDamage_01.SetActive(false);
         ship.effect_ShipDamage_02.SetActive(false);
 
-        // Side shells cannot come down much closer than 1000 units: the side aim starts there.
+        // Side shells from raised barrels cannot come down much closer than 1150 units: the side
+        // aim starts there.
         ship.indicator_MainGunTarget = Aim("MainTarget", s, 0, 0, 1050, (i, a, p) => { i.isMainTI = true; i.point_MainTarget = p; ship.point_MainTarget = p; }, g => g.isMainGunIndicator = true);
-        ship.indicator_SideGunTarget = Aim("SideTarget", s, 90, 0, 850, (i, a, p) => { i.isSideTI = true; i.point_SideTarget = p; ship.point_SideTarget = p; }, g => g.isSideGunIndicator = true);
+        ship.indicator_SideGunTarget = Aim("SideTarget", s, 90, 0, 1000, (i, a, p) => { i.isSideTI = true; i.point_SideTarget = p; ship.point_SideTarget = p; }, g => g.isSideGunIndicator = true);
         ship.indicator_FlakGunTarget = Aim("FlakTarget", s, -60, -40, 700, (i, a, p) => { i.isFlakTI = true; i.point_FlakTarget = a; ship.point_FlakTarget = p; }, g => g.isFlakGunIndicator = true);
         ship.indicator_AAGunTarget = Aim("AATarget", s, -90, -40, 450, (i, a, p) => { i.isAATI = true; i.point_AATarget = a; ship.point_AATarget = p; }, g => g.isAAGunIndicator = true);
 

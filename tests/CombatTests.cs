@@ -97,6 +97,19 @@ public class CombatTests : MissionTest
         Engine.Run(1f);
         Assert.Equal(2, Counter.copies);
 
+        Mission();
+        enemy.gameObject.SetActive(false);
+        gun.gameObject.SetActive(false);
+        Press(KeyCode.A);
+        Engine.Run(30f);
+        Click("image_SideGun_S");
+        ship.fire_SideGun = true;
+        Assert.True(Engine.Until(() => GameObject.Find("HE_Side(Clone)") != null, 10f));
+        aim = ship.point_SideTarget.position;
+        Transform side = GameObject.Find("HE_Side(Clone)").transform;
+        Assert.True(Engine.Until(() => { if (side != null) burst = side.position; return side == null; }, 15f));
+        Assert.InRange(new Vector3(burst.x - aim.x, 0, burst.z - aim.z).magnitude, 0f, 60f);
+
         Mission(pointsHeld: false);
         Press(KeyCode.A);
         Click("image_FlakGun_S");
