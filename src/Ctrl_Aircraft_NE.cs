@@ -67,12 +67,12 @@ public class Ctrl_Aircraft_NE : MonoBehaviour
 
     private bool COT_WaterExplosion;
     /// <summary>
-    /// These are read once when the field initializers run, so a later change of window size leaves
+    /// These are read once in Init_GUI, so a later change of window size leaves
     /// the marker size and the clamping edges at their old values.
     /// </summary>
-    private int size_TI = Screen.height / 40;
-    private float screenWidth = Screen.width;
-    private float screenHeight = Screen.height;
+    private int size_TI;
+    private float screenWidth;
+    private float screenHeight;
 
     private float accelerationPull = 0.05f;
     private float accelerationPush = 0.05f;
@@ -187,6 +187,9 @@ public class Ctrl_Aircraft_NE : MonoBehaviour
 
     void Init_GUI()
     {
+        size_TI = Screen.height / 40;
+        screenWidth = Screen.width;
+        screenHeight = Screen.height;
         styleInfo = new GUIStyle();
         styleInfo.richText = true;
         styleInfo.fontSize = Screen.height / 55;

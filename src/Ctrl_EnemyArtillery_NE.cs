@@ -24,10 +24,10 @@ public class Ctrl_EnemyArtillery_NE : MonoBehaviour
 	private Vector3 landPosition = new Vector3(0, 0, 0);
 
 	/// <summary>
-	/// Screen.height is read when the field initialises, so the marker size stays fixed if the
+	/// Screen.height is read once in Init_GUI, so the marker size stays fixed if the
 	/// resolution changes later.
 	/// </summary>
-	private int size_TI = Screen.height / 15;
+	private int size_TI;
 	private GUIStyle styleInfo;
 	private GUIContent contentDistance;
 	private GUIContent contentRotation;
@@ -58,6 +58,7 @@ public class Ctrl_EnemyArtillery_NE : MonoBehaviour
 
 	private void Init_GUI()
 	{
+		size_TI = Screen.height / 15;
 		styleInfo = new GUIStyle();
 		styleInfo.richText = true;
 		styleInfo.fontSize = Screen.height / 55;

@@ -30,7 +30,7 @@ public class Ctrl_EnemyShip_NE : MonoBehaviour
 
 	private Transform m_transform;
 
-	private int size_TI = Screen.height / 15;
+	private int size_TI;
 	private GUIStyle styleInfo;
 	private GUIContent contentDistance;
 	private GUIContent contentRotation;
@@ -68,6 +68,7 @@ public class Ctrl_EnemyShip_NE : MonoBehaviour
 
 	private void Init_GUI()
 	{
+		size_TI = Screen.height / 15;
 		styleInfo = new GUIStyle();
 		styleInfo.richText = true;
 		styleInfo.fontSize = Screen.height / 65;

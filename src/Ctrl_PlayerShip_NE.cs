@@ -74,10 +74,10 @@ public class Ctrl_PlayerShip_NE : MonoBehaviour
     private string str_FlakGun = "Flak 88mm";
     private string str_AAGun = "AA 20mm";
     /// <summary>
-    /// This is computed once, when the object is created, so a later screen size change does not
+    /// This is computed once, in Init_GUI, so a later screen size change does not
     /// resize the buttons.
     /// </summary>
-    private float buttonSize = Screen.width / 20;
+    private float buttonSize;
 
     void Start()
     {
@@ -97,6 +97,7 @@ public class Ctrl_PlayerShip_NE : MonoBehaviour
 
     void Init_GUI()
     {
+        buttonSize = Screen.width / 20;
         styleButton = new GUIStyle();
         styleButton.richText = true;
         styleButton.fontSize = Screen.height / 55;

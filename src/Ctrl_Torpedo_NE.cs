@@ -16,7 +16,7 @@ public class Ctrl_Torpedo_NE : MonoBehaviour
     private Vector2 sizeDistance;
     private Vector2 sizeRotation;
     private bool COT_Explosion;
-    private int size_TI = Screen.height / 35;
+    private int size_TI;
     void Start()
     {
         m_transform = transform;
@@ -35,6 +35,7 @@ public class Ctrl_Torpedo_NE : MonoBehaviour
     }
     void Init_GUI()
     {
+        size_TI = Screen.height / 35;
         styleInfo = new GUIStyle();
         styleInfo.richText = true;
         styleInfo.fontSize = Screen.height / 55;

@@ -48,12 +48,12 @@ public class Ctrl_Turret_NE : MonoBehaviour {
 	private Vector2 sizeDistance;
 	private Vector2 sizeRotation;
 	/// <summary>
-	/// These sizes are captured once at field initialisation, so the icon layout does not follow
+	/// These sizes are captured once in Init_GUI, so the icon layout does not follow
 	/// later resolution or orientation changes.
 	/// </summary>
-	private int size_TI = Screen.height / 25;
-	private float screenWidth = Screen.width;
-	private float screenHeight = Screen.height;
+	private int size_TI;
+	private float screenWidth;
+	private float screenHeight;
 	
 	private float time_FireReady;
 	private float wait_FireReady;
@@ -110,6 +110,9 @@ public class Ctrl_Turret_NE : MonoBehaviour {
 	}
 	
 	void Init_GUI(){
+		size_TI = Screen.height / 25;
+		screenWidth = Screen.width;
+		screenHeight = Screen.height;
 		styleInfo = new GUIStyle();
 		styleInfo.richText = true;
 		styleInfo.fontSize = Screen.height / 55;

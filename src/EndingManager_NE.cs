@@ -9,7 +9,7 @@ public class EndingManager_NE : MonoBehaviour {
 
 	public Texture image_Exit;
 	GUIStyle styleButton;
-	float buttonSize = Screen.height * 0.09f;
+	float buttonSize;
 
 	// Use this for initialization
 	void Start () {
@@ -19,6 +19,7 @@ public class EndingManager_NE : MonoBehaviour {
 	}
 
 	void Init_GUI(){
+		buttonSize = Screen.height * 0.09f;
 		styleButton = new GUIStyle ();
 		styleButton.richText = true;
 		// For example, a 1080-pixel-high screen gives a 24-point font.

@@ -87,12 +87,12 @@ public class MainClientManager_NE : MonoBehaviour {
 	private bool showMissionButton = false;
 
 	/// <summary>
-	/// Field initialisers run once when the component is created, so these sizes follow the screen
+	/// Init_GUI sets these once, in Awake, so they follow the screen
 	/// height at that moment. Only missionButtonSize is recomputed, in Update.
 	/// </summary>
-	private int titleSize = Screen.height / 3;
-	private float buttonSize = Screen.height * 0.2f;
-	private float missionButtonSize = Screen.height * 0.1f;
+	private int titleSize;
+	private float buttonSize;
+	private float missionButtonSize;
 
 
 	private GUIStyle styleTitle; 
@@ -121,6 +121,9 @@ public class MainClientManager_NE : MonoBehaviour {
 
 
 	void Init_GUI() {
+		titleSize = Screen.height / 3;
+		buttonSize = Screen.height * 0.2f;
+		missionButtonSize = Screen.height * 0.1f;
 		styleTitle = new GUIStyle();
 		styleTitle.richText = true;
 		styleTitle.fontSize = Screen.height/45;

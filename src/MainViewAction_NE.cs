@@ -18,9 +18,9 @@ public class MainViewAction_NE : MonoBehaviour {
 	public GameObject map;
 
 	/// <summary>
-	/// Computed once at construction, so later screen resizes do not change the title box size.
+	/// Computed once in Init_GUI, so later screen resizes do not change the title box size.
 	/// </summary>
-	int titleSize = Screen.height/3;
+	int titleSize;
 	
 	GUIStyle styleButton;
 	GUIStyle styleInfo;
@@ -50,6 +50,7 @@ public class MainViewAction_NE : MonoBehaviour {
 	
 	void Init_GUI()
 	{
+		titleSize = Screen.height/3;
 		styleButton = new GUIStyle();
 		styleButton.richText = true;
 		styleButton.fontSize = Screen.height/45;

@@ -23,8 +23,8 @@ public class MissionClientManager_NE : MonoBehaviour{
 	/// <summary>
 	/// Button sizes come from the screen width once, at load time.
 	/// </summary>
-	private float menuButtonSize = (Screen.width / 15);
-	private float buttonSize = (Screen.width / 7);
+	private float menuButtonSize;
+	private float buttonSize;
 	
 	
 	void Awake(){
@@ -38,6 +38,8 @@ public class MissionClientManager_NE : MonoBehaviour{
 	
 	void Init_GUI(){
 		
+		menuButtonSize = (Screen.width / 15);
+		buttonSize = (Screen.width / 7);
 		styleButton = new GUIStyle();
 		styleButton.richText = true;
 		styleButton.fontSize = Screen.height / 45;

@@ -6,7 +6,7 @@ using UnityEngine;
 public class MissionIntro_NE : MonoBehaviour {
 
 	private MissionManager_NE missionManager;
-	private float statusIntro = (Screen.width / 5);
+	private float statusIntro;
 	public Texture image_MissionIntro;
 	private GUIStyle styleIntro;
 	private GUIContent contentIntro;
@@ -23,6 +23,7 @@ public class MissionIntro_NE : MonoBehaviour {
 	}
 	
 	void Init_GUI(){
+		statusIntro = (Screen.width / 5);
 		styleIntro = new GUIStyle();
 		styleIntro.richText = true;
 		styleIntro.fontSize = Screen.height / 25;

@@ -16,7 +16,7 @@ public class MissionManager_NE : MonoBehaviour {
 	public Texture image_Victory;
 	public Texture image_Defeat;
 	
-	private float statusSize = (Screen.width * 0.3f);
+	private float statusSize;
 	private GUIStyle styleStatus;
 	private GUIContent contentVictory;
 	private GUIContent contentDefeat;
@@ -34,6 +34,7 @@ public class MissionManager_NE : MonoBehaviour {
 	}
 	
 	void Init_GUI(){
+		statusSize = (Screen.width * 0.3f);
 		styleStatus = new GUIStyle();
 		styleStatus.richText = true;
 		styleStatus.fontSize = Screen.height / 25;

@@ -18,10 +18,10 @@ public class TargetInformation_NE : MonoBehaviour {
 	private RaycastHit hit;
 	
 	/// <summary>
-	/// The field initializer reads Screen.height once at creation: 1/15 of the height, e.g. 72 px
+	/// Init_GUI reads Screen.height once: 1/15 of the height, e.g. 72 px
 	/// at 1080.
 	/// </summary>
-	private int size_TI = Screen.height /15;
+	private int size_TI;
 	
 	private string str_Distance = string.Empty;
 	private string str_Rotation = string.Empty;
@@ -50,6 +50,7 @@ public class TargetInformation_NE : MonoBehaviour {
 	}
 	
 	void Init_GUI () {
+		size_TI = Screen.height /15;
 		styleInfo                = new GUIStyle ();
 		styleInfo.richText       = true;
 		styleInfo.fontSize       = Screen.height/45;

@@ -13,11 +13,12 @@ public class TargetPositionFlag_NE : MonoBehaviour {
 	private string str_TargetPositionFlag = "#";
 
 	/// <summary>
-	/// Read once at creation: 1/20 of the screen height, e.g. 54 px at 1080.
+	/// Read once in Awake: 1/20 of the screen height, e.g. 54 px at 1080.
 	/// </summary>
-	private int size_TI = Screen.height /20;
+	private int size_TI;
 
 	void Awake () {
+		size_TI = Screen.height /20;
 		pos_View       = GameObject.Find ("MissionView_NE").GetComponent<Transform> ();
 		missionClient  = GameObject.Find ("MissionClientManager_NE").GetComponent<MissionClientManager_NE> ();
 	}

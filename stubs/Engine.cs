@@ -188,6 +188,16 @@ namespace UnityEngine
 
         internal static void RequestLoad(string sceneName) { pendingScene = sceneName; }
 
+        /// <summary>While a component's constructor and field initializers run, the screen may not be read.</summary>
+        internal static bool constructing { get; private set; }
+
+        internal static Component Create(Type type)
+        {
+            constructing = true;
+            try { return (Component)Activator.CreateInstance(type, BindingFlags.Instance | BindingFlags.Public | BindingFlags.CreateInstance | BindingFlags.DoNotWrapExceptions, null, null, null); }
+            finally { constructing = false; }
+        }
+
         static void Remove(GameObject g)
         {
             if (g.destroyed) return;
@@ -233,7 +243,7 @@ namespace UnityEngine
             map[g.transform] = copy.transform;
             foreach (Component c in g.components.Where(c => !(c is Transform)))
             {
-                var c2 = (Component)Activator.CreateInstance(c.GetType());
+                var c2 = Create(c.GetType());
                 c2.gameObject = copy;
                 copy.components.Add(c2);
                 map[c] = c2;

@@ -148,10 +148,18 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>As in the engine, a component's constructor and field initializers may not read the screen.</summary>
     public static class Screen
     {
-        public static int width { get; set; } = 1920;
-        public static int height { get; set; } = 1080;
+        static int w = 1920, h = 1080;
+        public static int width { get { return Read(w, "width"); } set { w = value; } }
+        public static int height { get { return Read(h, "height"); } set { h = value; } }
+
+        static int Read(int value, string name)
+        {
+            if (Engine.constructing) throw new InvalidOperationException("Screen." + name + " may not be read in a component's constructor or field initializer; read it in Awake or Start");
+            return value;
+        }
     }
 
     public static class Time

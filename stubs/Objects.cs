@@ -65,7 +65,7 @@ namespace UnityEngine
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(r.type) == null) AddComponent(r.type);
-            Component c = (Component)Activator.CreateInstance(type);
+            Component c = Engine.Create(type);
             c.gameObject = this;
             components.Add(c);
             if (c is MonoBehaviour m) Engine.Register(m);
