@@ -579,8 +579,7 @@ public class Ctrl_Aircraft_NE : MonoBehaviour
                     }
                 }
                 // After more than 12 rounds, that is seven paired volleys, the fighter breaks off.
-                // AttackReady is scheduled again on every frame while count_Attack is at most 3,
-                // so several calls can be queued.
+                // AttackReady sends it back 15 s later, for at most four more runs.
                 if (count_Bullet > 12)
                 {
                     dismiss = true;
@@ -631,7 +630,8 @@ public class Ctrl_Aircraft_NE : MonoBehaviour
     }
     private void AttackReady()
     {
-        dismiss = true;
+        dismiss = false;
+        count_Bullet = 0;
     }
 
     private void FlyToPlayerShip()

@@ -409,9 +409,11 @@ public class MainClientManager_NE : MonoBehaviour {
 					}
 				} else {
 					if(GUI.Button(new Rect(Screen.width*13/15 - buttonSize*0.25f, Screen.height - Screen.height/30 - buttonSize*0.5f, buttonSize*0.5f, buttonSize*0.5f), image_Yes, styleButton)) {
-						// Sets both the shown mission and the saved one back to 1 and writes the
-						// save file at once.
+						// Sets both the shown mission and the saved one back to 1, drops the picked
+						// mission and writes the save file at once.
 						missionProcess = 1;
+						selected_SceneNum = 0;
+						missionButtonClicked = false;
 						mainDataManager.currentMissionNum = 1;
 						mainDataManager.Save();
 						requestReset = false;

@@ -58,8 +58,9 @@ public class MissionManager_NE : MonoBehaviour {
 	
 	void MissionStatusIdentifier(){
 		
-		// Reaching zero or fewer points counts as victory. Defeat (-1) must be set from outside.
-		if(missionPoints <= 0){
+		// Reaching zero or fewer points counts as victory, unless a defeat (-1), which must be
+		// set from outside, came first.
+		if(missionPoints <= 0 && missionStatus == 0){
 			missionStatus = 1;
 		}
 		

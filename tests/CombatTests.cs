@@ -250,6 +250,23 @@ public class CombatTests : MissionTest
     }
 
     [Fact]
+    public void EnemyFighterAttacksAgainAfterBreakingOff()
+    {
+        Engine.Load("Mission_01_NE");
+        GameObject.Find("EnemyShip").SetActive(false);
+        GameObject.Find("EnemyArtillery").SetActive(false);
+        Scenes.Prefabs.enemyBullet.AddComponent<Counter>();
+        var fighter = Find<Ctrl_Aircraft_NE>("EnemyFighter");
+        Assert.True(Engine.Until(() => Counter.copies >= 14, 60f), "the fighter strafes");
+        // It breaks off low over the ship: lifted, it has room to turn away.
+        fighter.transform.position += Vector3.up * 400f;
+        Engine.Run(2f);
+        Assert.Equal(14, Counter.copies);
+        Assert.True(Engine.Until(() => Counter.copies > 14, 60f), "it comes back and strafes again");
+        Assert.True(fighter.isLive);
+    }
+
+    [Fact]
     public void PatrolPlaneFliesItsFivePointsInALoop()
     {
         Mission();

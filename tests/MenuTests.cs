@@ -130,10 +130,12 @@ public class MenuTests : EngineTest
         Assert.Equal(6, data.currentMissionNum);
         Assert.True(Drawn("image_ResetButton"));
 
+        Click("image_Mission");
         Click("image_ResetButton");
         Click("image_Yes");
         Assert.Equal(1, data.currentMissionNum);
         Assert.Equal("{\"missionNumInfo\":1}", File.ReadAllText(SaveFile));
+        Assert.False(Drawn("image_CombatEntry"), "the reset drops the picked mission");
     }
 
     [Fact]

@@ -40,6 +40,16 @@ public class MissionTests : MissionTest
         Assert.True(Drawn("image_Defeat"));
 
         Mission();
+        Engine.Run(6f);
+        ship.hp_Ship = 20;
+        Hit(ship.transform.position, "HE");
+        Assert.Equal(-1, manager.missionStatus);
+        enemy.hp_Ship = 0;
+        Hit(gun.transform.position, "HE");
+        Assert.Equal(0, manager.missionPoints);
+        Assert.Equal(-1, manager.missionStatus);
+
+        Mission();
         Press(KeyCode.F4);
         Assert.Equal(-1, manager.missionStatus);
         Press(KeyCode.F3);
