@@ -815,12 +815,13 @@ public class Ctrl_Aircraft_NE : MonoBehaviour
             FallToLand();
         }
         // COT_WaterExplosion keeps this to a single splash. Setting hp to 0 lets HP_Manager mark
-        // the plane dead on the next frame if it is still alive.
+        // the plane dead on the next frame if it is still alive, before the plane goes 0.2 s later.
         if (m_transform.position.y <= 0 && !COT_WaterExplosion)
         {
             Instantiate(waterExplosion, m_transform.position, Quaternion.Euler(m_transform.up));
             hp_Aircraft = 0;
             COT_WaterExplosion = true;
+            Destroy(gameObject, 0.2f);
         }
     }
 }

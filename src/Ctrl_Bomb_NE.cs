@@ -67,6 +67,7 @@ public class Ctrl_Bomb_NE : MonoBehaviour
 			{
 				Instantiate(waterExplosion, m_transform.position, m_transform.rotation);
 				isExploded = true;
+				COT_Explosion = true;
 			}
 		}
 		else

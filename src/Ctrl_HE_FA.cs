@@ -52,13 +52,13 @@ public class Ctrl_HE_FA : MonoBehaviour {
     void DetectLand() {
         RaycastHit hit;
         // With short-circuit OR, hit holds the first ray of five, each 25 units long, that touches
-        // anything.
+        // Land.
         if(
-            Physics.Raycast(transform.position, transform.forward, out hit, 25f) ||
-            Physics.Raycast(transform.position, transform.up, out hit, 25f) ||
-            Physics.Raycast(transform.position, transform.up*-1, out hit, 25f) ||
-            Physics.Raycast(transform.position, transform.right, out hit, 25f) ||
-            Physics.Raycast(transform.position, transform.right*-1, out hit, 25f)
+            (Physics.Raycast(transform.position, transform.forward, out hit, 25f) && hit.collider.gameObject.tag == "Land") ||
+            (Physics.Raycast(transform.position, transform.up, out hit, 25f) && hit.collider.gameObject.tag == "Land") ||
+            (Physics.Raycast(transform.position, transform.up*-1, out hit, 25f) && hit.collider.gameObject.tag == "Land") ||
+            (Physics.Raycast(transform.position, transform.right, out hit, 25f) && hit.collider.gameObject.tag == "Land") ||
+            (Physics.Raycast(transform.position, transform.right*-1, out hit, 25f) && hit.collider.gameObject.tag == "Land")
         ) {
         
             if (hit.collider.gameObject.tag == "Land") {

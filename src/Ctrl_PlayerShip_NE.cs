@@ -454,10 +454,10 @@ public class Ctrl_PlayerShip_NE : MonoBehaviour
     public void Call_Fighter()
     {
         // The fighters are placed relative to the view transform, 300 units up, one 150 behind and
-        // two 150 ahead. The last two get the same spawn point.
+        // two 150 ahead, the last of them 150 to the right.
         Instantiate(fighter, pos_View.TransformPoint(Vector3.forward * -150f + Vector3.up * 300f), pos_View.rotation);
         Instantiate(fighter, pos_View.TransformPoint(Vector3.forward * 150f + Vector3.up * 300f), pos_View.rotation);
-        Instantiate(fighter, pos_View.TransformPoint(Vector3.forward * 150f + Vector3.up * 300f), pos_View.rotation);
+        Instantiate(fighter, pos_View.TransformPoint(Vector3.forward * 150f + Vector3.right * 150f + Vector3.up * 300f), pos_View.rotation);
     }
     void ShipController()
     {
