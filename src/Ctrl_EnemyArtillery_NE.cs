@@ -76,7 +76,7 @@ public class Ctrl_EnemyArtillery_NE : MonoBehaviour
 			{
 				if (!missionClient.menuOn)
 				{
-					Vector3 pos_TargetInWorld = Camera.main.WorldToScreenPoint(this.transform.position);
+					Vector3 pos_TargetOnScreen = Camera.main.WorldToScreenPoint(this.transform.position);
 					Vector3 normal = pos_View.position - this.transform.position;
 					// Draws only when the target lies in front of the view; points behind the
 					// camera also project to screen coordinates.
@@ -84,7 +84,7 @@ public class Ctrl_EnemyArtillery_NE : MonoBehaviour
 					{
 						// Keeps the whole icon on screen, for example a 1080 px screen gives a 72
 						// px icon and a 36 px margin.
-						if (pos_TargetInWorld.x >= size_TI * 0.5f && pos_TargetInWorld.x <= Screen.width - size_TI * 0.5f && pos_TargetInWorld.y >= size_TI * 0.5f && pos_TargetInWorld.y <= Screen.height - size_TI * 0.5f)
+						if (pos_TargetOnScreen.x >= size_TI * 0.5f && pos_TargetOnScreen.x <= Screen.width - size_TI * 0.5f && pos_TargetOnScreen.y >= size_TI * 0.5f && pos_TargetOnScreen.y <= Screen.height - size_TI * 0.5f)
 						{
 							if (Vector3.Distance(this.transform.position, pos_View.position) > 10f)
 							{
@@ -93,10 +93,10 @@ public class Ctrl_EnemyArtillery_NE : MonoBehaviour
 								str_Distance = ((int)(Vector3.Distance(this.transform.position, pos_PlayerShip.position))).ToString() + "m";
 								contentDistance = new GUIContent(str_Distance);
 								sizeDistance = styleInfo.CalcSize(contentDistance);
-								GUI.DrawTexture(new Rect(pos_TargetInWorld.x - size_TI * 0.5f, Screen.height - pos_TargetInWorld.y - size_TI * 0.5f, size_TI, size_TI), image_TI);
+								GUI.DrawTexture(new Rect(pos_TargetOnScreen.x - size_TI * 0.5f, Screen.height - pos_TargetOnScreen.y - size_TI * 0.5f, size_TI, size_TI), image_TI);
 								// Screen y is flipped because WorldToScreenPoint counts from the
 								// bottom and GUI counts from the top.
-								GUI.Label(new Rect(pos_TargetInWorld.x - sizeDistance.x / 2, Screen.height - pos_TargetInWorld.y - size_TI, size_TI, size_TI), str_Distance, styleInfo);
+								GUI.Label(new Rect(pos_TargetOnScreen.x - sizeDistance.x / 2, Screen.height - pos_TargetOnScreen.y - size_TI, size_TI, size_TI), str_Distance, styleInfo);
 							}
 						}
 					}

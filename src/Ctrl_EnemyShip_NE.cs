@@ -86,11 +86,11 @@ public class Ctrl_EnemyShip_NE : MonoBehaviour
 			{
 				if (!missionClient.menuOn)
 				{
-					Vector3 pos_TargetInWorld = Camera.main.WorldToScreenPoint(this.transform.position);
+					Vector3 pos_TargetOnScreen = Camera.main.WorldToScreenPoint(this.transform.position);
 					Vector3 normal = pos_View.position - this.transform.position;
 					if (Vector3.Dot(normal, pos_View.forward) <= 0)
 					{
-						if (pos_TargetInWorld.x >= size_TI / 2 && pos_TargetInWorld.x <= Screen.width - size_TI / 2 && pos_TargetInWorld.y >= size_TI / 2 && pos_TargetInWorld.y <= Screen.height - size_TI / 2)
+						if (pos_TargetOnScreen.x >= size_TI / 2 && pos_TargetOnScreen.x <= Screen.width - size_TI / 2 && pos_TargetOnScreen.y >= size_TI / 2 && pos_TargetOnScreen.y <= Screen.height - size_TI / 2)
 						{
 							//				적 화면 안
 							if (Vector3.Distance(this.transform.position, pos_View.position) > 10f)
@@ -114,44 +114,44 @@ public class Ctrl_EnemyShip_NE : MonoBehaviour
 								str_Rotation = str_ShipLR + ((int)(Vector3.Angle(this.transform.position - pos_PlayerShip.position, pos_PlayerShip.forward))).ToString();
 								contentRotation = new GUIContent(str_Rotation);
 								sizeRotation = styleInfo.CalcSize(contentRotation);
-								GUI.DrawTexture(new Rect(pos_TargetInWorld.x - size_TI * 0.5f, Screen.height - pos_TargetInWorld.y - size_TI * 0.5f, size_TI, size_TI), image_EnemyHere);
-								GUI.Label(new Rect(pos_TargetInWorld.x - sizeDistance.x * 0.5f, Screen.height - pos_TargetInWorld.y - size_TI, size_TI, size_TI), str_Distance, styleInfo);
-								GUI.Label(new Rect(pos_TargetInWorld.x - sizeRotation.x * 0.5f, Screen.height - pos_TargetInWorld.y - size_TI  * 1.35f, size_TI, size_TI), str_Rotation, styleInfo);
+								GUI.DrawTexture(new Rect(pos_TargetOnScreen.x - size_TI * 0.5f, Screen.height - pos_TargetOnScreen.y - size_TI * 0.5f, size_TI, size_TI), image_EnemyHere);
+								GUI.Label(new Rect(pos_TargetOnScreen.x - sizeDistance.x * 0.5f, Screen.height - pos_TargetOnScreen.y - size_TI, size_TI, size_TI), str_Distance, styleInfo);
+								GUI.Label(new Rect(pos_TargetOnScreen.x - sizeRotation.x * 0.5f, Screen.height - pos_TargetOnScreen.y - size_TI  * 1.35f, size_TI, size_TI), str_Rotation, styleInfo);
 							}
 						}
 						else
 						{
 							//				적 화면 밖
-							if (pos_TargetInWorld.x < size_TI / 2)
+							if (pos_TargetOnScreen.x < size_TI / 2)
 							{
 								// Edge clamping slides the marker along the line from the screen
 								// centre through the target, so it points in the target's
 								// direction.
-								pos_TargetInWorld.x = size_TI / 2;
+								pos_TargetOnScreen.x = size_TI / 2;
 								// Divides by the target's x offset from the centre; an offset of
 								// zero would make this slope infinite.
-								pos_TargetInWorld.y = (Camera.main.WorldToScreenPoint(this.transform.position).y - Screen.height / 2) / (Camera.main.WorldToScreenPoint(this.transform.position).x - Screen.width / 2) * (pos_TargetInWorld.x - Screen.width / 2) + Screen.height / 2;
+								pos_TargetOnScreen.y = (Camera.main.WorldToScreenPoint(this.transform.position).y - Screen.height / 2) / (Camera.main.WorldToScreenPoint(this.transform.position).x - Screen.width / 2) * (pos_TargetOnScreen.x - Screen.width / 2) + Screen.height / 2;
 							}
-							if (pos_TargetInWorld.x > Screen.width - size_TI / 2)
+							if (pos_TargetOnScreen.x > Screen.width - size_TI / 2)
 							{
-								pos_TargetInWorld.x = Screen.width - size_TI / 2;
-								pos_TargetInWorld.y = (Camera.main.WorldToScreenPoint(this.transform.position).y - Screen.height / 2) / (Camera.main.WorldToScreenPoint(this.transform.position).x - Screen.width / 2) * (pos_TargetInWorld.x - Screen.width / 2) + Screen.height / 2;
+								pos_TargetOnScreen.x = Screen.width - size_TI / 2;
+								pos_TargetOnScreen.y = (Camera.main.WorldToScreenPoint(this.transform.position).y - Screen.height / 2) / (Camera.main.WorldToScreenPoint(this.transform.position).x - Screen.width / 2) * (pos_TargetOnScreen.x - Screen.width / 2) + Screen.height / 2;
 							}
-							if (pos_TargetInWorld.y < size_TI / 2)
+							if (pos_TargetOnScreen.y < size_TI / 2)
 							{
-								pos_TargetInWorld.y = size_TI / 2;
-								pos_TargetInWorld.x = (Camera.main.WorldToScreenPoint(this.transform.position).x - Screen.width / 2) / (Camera.main.WorldToScreenPoint(this.transform.position).y - Screen.height / 2) * (pos_TargetInWorld.y - Screen.height / 2) + Screen.width / 2;
+								pos_TargetOnScreen.y = size_TI / 2;
+								pos_TargetOnScreen.x = (Camera.main.WorldToScreenPoint(this.transform.position).x - Screen.width / 2) / (Camera.main.WorldToScreenPoint(this.transform.position).y - Screen.height / 2) * (pos_TargetOnScreen.y - Screen.height / 2) + Screen.width / 2;
 							}
-							if (pos_TargetInWorld.y > Screen.height - size_TI / 2)
+							if (pos_TargetOnScreen.y > Screen.height - size_TI / 2)
 							{
-								pos_TargetInWorld.y = Screen.height - size_TI / 2;
-								pos_TargetInWorld.x = (Camera.main.WorldToScreenPoint(this.transform.position).x - Screen.width / 2) / (Camera.main.WorldToScreenPoint(this.transform.position).y - Screen.height / 2) * (pos_TargetInWorld.y - Screen.height / 2) + Screen.width / 2;
+								pos_TargetOnScreen.y = Screen.height - size_TI / 2;
+								pos_TargetOnScreen.x = (Camera.main.WorldToScreenPoint(this.transform.position).x - Screen.width / 2) / (Camera.main.WorldToScreenPoint(this.transform.position).y - Screen.height / 2) * (pos_TargetOnScreen.y - Screen.height / 2) + Screen.width / 2;
 							}
 
 							// The edge marker is shown only beyond 150 units from the view.
 							if (Vector3.Distance(this.transform.position, pos_View.position) > 150f)
 							{
-								GUI.DrawTexture(new Rect(pos_TargetInWorld.x - size_TI / 2, Screen.height - pos_TargetInWorld.y - size_TI / 2, size_TI, size_TI), image_EnemyEdge);
+								GUI.DrawTexture(new Rect(pos_TargetOnScreen.x - size_TI / 2, Screen.height - pos_TargetOnScreen.y - size_TI / 2, size_TI, size_TI), image_EnemyEdge);
 							}
 						}
 					}

@@ -32,7 +32,7 @@ public class EnemyCommander_NE : MonoBehaviour
 	float time_GenFighter = 0.0f;
 	float time_GenSwordfish = 0.0f;
 	float time_GenBomber = 0.0f;
-	float wait_GunFighter;
+	float wait_GenFighter;
 	float wait_GenSwordfish;
 	float wait_GenBomber;
 

@@ -6,7 +6,7 @@ using UnityEngine;
 public class MissionIntro_NE : MonoBehaviour {
 
 	private MissionManager_NE missionManager;
-	private float statusIntro;
+	private float introSize;
 	public Texture image_MissionIntro;
 	private GUIStyle styleIntro;
 	private GUIContent contentIntro;
@@ -23,7 +23,7 @@ public class MissionIntro_NE : MonoBehaviour {
 	}
 	
 	void Init_GUI(){
-		statusIntro = (Screen.width / 5);
+		introSize = (Screen.width / 5);
 		styleIntro = new GUIStyle();
 		styleIntro.richText = true;
 		styleIntro.fontSize = Screen.height / 25;
@@ -38,8 +38,8 @@ public class MissionIntro_NE : MonoBehaviour {
 	
 	void OnGUI(){
 		if(!missionManager.hide_GUI){
-			GUI.Label(new Rect(Screen.width * 0.5f - statusIntro * 0.5f, Screen.height * 0.1f, statusIntro, statusIntro), image_MissionIntro, styleIntro);
-			GUI.Label(new Rect(Screen.width * 0.5f - sizeIntro.x * 0.5f, Screen.height * 0.35f, statusIntro, statusIntro), str_MissionIntro, styleIntro);
+			GUI.Label(new Rect(Screen.width * 0.5f - introSize * 0.5f, Screen.height * 0.1f, introSize, introSize), image_MissionIntro, styleIntro);
+			GUI.Label(new Rect(Screen.width * 0.5f - sizeIntro.x * 0.5f, Screen.height * 0.35f, introSize, introSize), str_MissionIntro, styleIntro);
 		}
 	}
 }
