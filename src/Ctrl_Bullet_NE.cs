@@ -35,8 +35,7 @@ public class Ctrl_Bullet_NE : MonoBehaviour
 		{
 			// With an int range the upper bound is exclusive, so 0..50 gives about a 1 in 51
 			// chance of a silent enemy round.
-			int temp = Random.Range(0,51);
-			if (temp == 0)
+			if (Random.Range(0,51) == 0)
 				source_Bullet.volume = 0f;
 			angleXRnd = Random.Range(-2f, 2f);
 			angleYRnd = Random.Range(-2f, 2f);

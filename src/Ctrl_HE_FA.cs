@@ -70,7 +70,7 @@ public class Ctrl_HE_FA : MonoBehaviour {
                     gameObject.GetComponent<Collider>().isTrigger = false;
                     Instantiate(explosion, transform.position, hit.collider.transform.rotation);
                     firePower = 0;
-                    m_rigidbody.velocity = transform.forward * 0;
+                    m_rigidbody.velocity = Vector3.zero;
                     Destroy(gameObject, 0.1f);
                 }
 

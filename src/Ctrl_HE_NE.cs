@@ -68,9 +68,7 @@ public class Ctrl_HE_NE : MonoBehaviour
 
 			if (isFlakHE)
 			{
-				float temp1 = Random.Range(-2f, 2f);
-				float temp2 = Random.Range(-2f, 2f);
-				m_transform.localEulerAngles += new Vector3 (temp1, temp2, 0);
+				m_transform.localEulerAngles += new Vector3 (Random.Range(-2f, 2f), Random.Range(-2f, 2f), 0);
 				// Flak bursts at a random 500 to 900 units from the muzzle instead of the default
 				// 1500.
 				range_Explosion = Random.Range(500f, 900f);

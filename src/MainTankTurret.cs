@@ -42,9 +42,7 @@ public class MainTankTurret : MonoBehaviour
 
 				// Range(0,5) yields 0 to 4; values 3 and 4 turn right, 0 to 2 turn left, so left
 				// is picked three times in five.
-				int rand_LR = Random.Range(0,5);
-
-				if (rand_LR > 2)
+				if (Random.Range(0,5) > 2)
 				{
 					randLR = 1.0f;
 				}
